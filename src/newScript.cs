@@ -130,6 +130,6 @@ public class newScript : MonoBehaviour
         {
             Gizmos.DrawWireSphere(transform.TransformPoint(thrusters[i]), 0.1f);
         }
-        Gizmos.DrawWireSphere(this.transform.TransformPoint(Vector3.right * steer), 2);
+        Gizmos.DrawWireSphere(this.transform.TransformPoint(Vector3.forward * steerPosZ), 2);
     }
 }
