@@ -169,7 +169,7 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static void DrawWireSphere(Vector3 center, float radius) => Console.WriteLine($"wire sphere at {center}, radius {radius}");
+        public static void DrawWireSphere(Vector3 center, float radius) => Console.WriteLine(FormattableString.Invariant($"wire sphere at {center}, radius {radius}"));
     }
 
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
