@@ -79,9 +79,7 @@ public class newScript : MonoBehaviour
                 GetComponent<Rigidbody>().AddRelativeForce(-Vector3.up * 100);
                 if (x == 1)
                 {
-                    // X is set from mov1 before the 0.8 step, so the position trails the counter
-                    // by one step each physics tick while the input is held.
-                    transform.position = new Vector3(mov1, transform.position.y, transform.position.z);
+                    transform.position = new Vector3(transform.position.x + 0.8f, transform.position.y, transform.position.z);
                     mov1 = mov1 + 0.8f;
                     print(mov);
                 }
@@ -89,7 +87,7 @@ public class newScript : MonoBehaviour
                 if (x == -1)
                 {
                     
-                    transform.position = new Vector3(mov1, transform.position.y, transform.position.z);
+                    transform.position = new Vector3(transform.position.x - 0.8f, transform.position.y, transform.position.z);
                     mov1 = mov1 - 0.8f;
                     print(mov);
                 }

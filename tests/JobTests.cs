@@ -52,7 +52,7 @@ public class JobTests
     [Fact]
     public void HoverVehicleStepsAndLiftsOnlyWhileControlled()
     {
-        var hover = Make<newScript>(0, 2, 0);
+        var hover = Make<newScript>(1, 2, 0);
         var body = hover.gameObject.AddComponent<Rigidbody>();
         hover.thrusters = new[] { Vector3.forward };
         hover.thrustForce = 10;
@@ -70,14 +70,14 @@ public class JobTests
         hover.enableControl = true;
         hover.FixedUpdate();
         hover.FixedUpdate();
-        Assert.Equal(0.8f, hover.transform.position.x, 0.001f);
+        Assert.Equal(2.6f, hover.transform.position.x, 0.001f);
         Assert.Equal(1.6f, hover.mov1, 0.001f);
         Input.axes["Horizontal"] = 0.5f;
         hover.FixedUpdate();
         Assert.Equal(1.6f, hover.mov1, 0.001f);
         Input.axes["Horizontal"] = -1;
         hover.FixedUpdate();
-        Assert.Equal(1.6f, hover.transform.position.x, 0.001f);
+        Assert.Equal(1.8f, hover.transform.position.x, 0.001f);
         Assert.Equal(0.8f, hover.mov1, 0.001f);
 
         Input.axes["Horizontal"] = 0;
