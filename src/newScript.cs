@@ -94,7 +94,7 @@ public class newScript : MonoBehaviour
 
                 
             }
-            GetComponent<Rigidbody>().AddRelativeForce(transform.right * steer * steerForce);
+            GetComponent<Rigidbody>().AddRelativeForce(Vector3.right * steer * steerForce);
             GetComponent<Rigidbody>().AddForceAtPosition(transform.right * (steerForce * steer * steerMulti), transform.TransformPoint(Vector3.forward * steerPosZ));
             if (Physics.Raycast(transform.position, -transform.up, out rayHit))
             {

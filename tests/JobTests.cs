@@ -55,7 +55,8 @@ public class JobTests
         var hover = Make<newScript>(1, 2, 0);
         var body = hover.gameObject.AddComponent<Rigidbody>();
         hover.thrusters = new[] { Vector3.forward };
-        hover.thrustForce = 10;
+        hover.thrustForce = hover.steerForce = 10;
+        hover.transform.rotation = Quaternion.Euler(0, 90, 0);
         hover.Start();
         Assert.Equal(0, hover.hoverHeight);
         Make<Collider>(0, 0, 0);
@@ -72,6 +73,7 @@ public class JobTests
         hover.FixedUpdate();
         Assert.Equal(2.6f, hover.transform.position.x, 0.001f);
         Assert.Equal(1.6f, hover.mov1, 0.001f);
+        Assert.Equal(0, body.force.z, 0.001f);
         Input.axes["Horizontal"] = 0.5f;
         hover.FixedUpdate();
         Assert.Equal(1.6f, hover.mov1, 0.001f);
