@@ -33,14 +33,11 @@ public class SmoothFollow : MonoBehaviour
         // Sits `distance` behind the target along the damped yaw; at yaw 90 and distance 10 it
         // lands 10 units along -x from the target.
         transform.position -= currentRotation * Vector3.forward * distance;
-        {
-            // Height is overwritten after the offset, so the damped height replaces the target's
-            // own y.
-            var vecpos_= transform.position;
-            var fl_ = currentHeight;
-            vecpos_.y = fl_;
-            transform.position = vecpos_;
-        }
+        // Height is overwritten after the offset, so the damped height replaces the target's
+        // own y.
+        var position = transform.position;
+        position.y = currentHeight;
+        transform.position = position;
         transform.LookAt(target);
     }
 }
