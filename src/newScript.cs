@@ -46,7 +46,7 @@ public class newScript : MonoBehaviour
         mov = 0;
         mov1 = 0;
         var dir = transform.TransformDirection(Vector3.down);
-        if (Physics.Raycast(transform.position, dir, out hoverHit)) 
+        if (Physics.Raycast(transform.position, dir, out hoverHit))
         {
             print(hoverHit.distance);
         }
@@ -74,25 +74,19 @@ public class newScript : MonoBehaviour
             steer = Input.GetAxis("Horizontal");
             // The cast truncates toward zero, so x is ±1 only at full axis deflection. Partial
             // input gives 0 and no sideways step.
-            x = (int)(Input.GetAxis("Horizontal"));
+            x = (int)Input.GetAxis("Horizontal");
+            GetComponent<Rigidbody>().AddRelativeForce(-Vector3.up * 100);
+            if (x == 1)
             {
-                GetComponent<Rigidbody>().AddRelativeForce(-Vector3.up * 100);
-                if (x == 1)
-                {
-                    transform.position = new Vector3(transform.position.x + 0.8f, transform.position.y, transform.position.z);
-                    mov1 = mov1 + 0.8f;
-                    print(mov);
-                }
-                
-                if (x == -1)
-                {
-                    
-                    transform.position = new Vector3(transform.position.x - 0.8f, transform.position.y, transform.position.z);
-                    mov1 = mov1 - 0.8f;
-                    print(mov);
-                }
-
-                
+                transform.position = new Vector3(transform.position.x + 0.8f, transform.position.y, transform.position.z);
+                mov1 = mov1 + 0.8f;
+                print(mov);
+            }
+            if (x == -1)
+            {
+                transform.position = new Vector3(transform.position.x - 0.8f, transform.position.y, transform.position.z);
+                mov1 = mov1 - 0.8f;
+                print(mov);
             }
             GetComponent<Rigidbody>().AddRelativeForce(Vector3.right * steer * steerForce);
             GetComponent<Rigidbody>().AddForceAtPosition(transform.right * (steerForce * steer * steerMulti), transform.TransformPoint(Vector3.forward * steerPosZ));
@@ -128,6 +122,6 @@ public class newScript : MonoBehaviour
         {
             Gizmos.DrawWireSphere(transform.TransformPoint(thrusters[i]), 0.1f);
         }
-        Gizmos.DrawWireSphere(this.transform.TransformPoint(Vector3.forward * steerPosZ), 2);
+        Gizmos.DrawWireSphere(transform.TransformPoint(Vector3.forward * steerPosZ), 2);
     }
 }
